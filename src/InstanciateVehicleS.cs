@@ -8,8 +8,8 @@ public class InstanciateVehicleS : MonoBehaviour {
 
 	public void Instanciate(){
 
-		// The x component of delta is never used; the spawn is offset only along forward and up.
-		Instantiate(prefab,player.vehicule.position + player.vehicule.forward*delta.z +player.vehicule.up*delta.y, player.vehicule.rotation);
+		// delta is in the vehicle's own axes: x to its right, y up and z forward.
+		Instantiate(prefab,player.vehicule.position + player.vehicule.right*delta.x + player.vehicule.forward*delta.z +player.vehicule.up*delta.y, player.vehicule.rotation);
 
 	}
 }

@@ -95,7 +95,7 @@ public class UIGarageS : MonoBehaviour {
 		return buyturbo(turbo_value);
 	}
 	public bool buymegaturbo(){
-		return buyturbo(megaturbo_value);
+		return buyturbo(megaturbo_value, megaturboprice);
 	}	
 	public bool setnoturbo(){
 		return setturbo(noturbo_value);
@@ -108,12 +108,15 @@ public class UIGarageS : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Every turbo level is charged turboprice, megaturbo included. Money and angular velocity are
-	/// saved after it is applied.
+	/// The no-turbo and simple turbo levels are charged turboprice, the megaturbo megaturboprice.
+	/// Money and angular velocity are saved after it is applied.
 	/// </summary>
 	public bool buyturbo(float angularvelocity){
-		if (pzg.dollars>=turboprice){
-			pzg.Setmoney(pzg.dollars-turboprice);
+		return buyturbo(angularvelocity, turboprice);
+	}
+	public bool buyturbo(float angularvelocity, int price){
+		if (pzg.dollars>=price){
+			pzg.Setmoney(pzg.dollars-price);
 			setturbo(angularvelocity);
 			slp.SaveMoney();
 			slp.SaveAngularVelocity();

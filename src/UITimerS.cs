@@ -34,6 +34,7 @@ public class UITimerS
 	public void SetTimer (float t)
 	{
 		tex.color = color1;
+		hurge = false;
 		// A time of zero or less hides the label.
 		if (t <= 0) {
 			tex.enabled = false;
@@ -63,8 +64,7 @@ public class UITimerS
 			// frozen.
 			temps -= Time.deltaTime;
 			
-			// hurge is never reset by SetTimer, so the warning colour switches on only once per
-			// component.
+			// hurge is reset by SetTimer, so the warning colour switches on once per countdown.
 			if (!hurge && temps < TempColor2) {
 				tex.color = color2;
 				hurge = true;

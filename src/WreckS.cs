@@ -69,6 +69,7 @@ public class WreckS : MonoBehaviour
 
     public void WreckSuspension()
     {
+        wrek_suspension(transform);
     }
 
     public void SetState(float d)
