@@ -64,7 +64,7 @@ namespace Example {
 				case "enter/3": Host.Enter(Col(w[1]), Col(w[2])); return true;
 				case "leave/3": Host.Leave(Col(w[1]), Col(w[2])); return true;
 				case "state/3":
-					if (!Host.SetState(Get<Animator>(w[1]), w[2])) throw new ArgumentException("no state " + w[2] + " on " + w[1]);
+					if (!Host.SetState(Get<Animator>(w[1]), w[2])) throw new ArgumentException("no state " + w[2] + " on " + w[1] + "'s enabled Animator");
 					return true;
 				case "velocity/5": Get<Rigidbody>(w[1]).velocity = Vec(w, 2); return true;
 				case "move/5": Find(w[1]).transform.localPosition = Vec(w, 2); return true;
@@ -130,7 +130,7 @@ namespace Example {
 
 		void Show(GameObject go) {
 			output.WriteLine(Path(go) + (go.activeSelf ? " active" : " inactive") + (go.activeInHierarchy ? "" : " (hidden)")
-				+ " position=" + go.transform.position + " rotation=" + go.transform.eulerAngles + " layer=" + go.layer);
+				+ " position=" + go.transform.position + " rotation=" + go.transform.eulerAngles + " scale=" + go.transform.localScale + " layer=" + go.layer);
 			foreach (Component c in go.GetComponentsInChildren<Component>(true).Where(x => x.gameObject == go && !(x is Transform))) {
 				foreach (MemberInfo m in c.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance)) {
 					if (m.DeclaringType.IsAssignableFrom(typeof(Component))) continue;
@@ -155,6 +155,9 @@ namespace Example {
 		}
 
 		static string Format(object v) {
+			if (v is Material mat && mat != null) {
+				return mat.name + " (texture " + Format(mat.mainTexture) + ", shader " + Format(mat.shader) + ", _TintColor " + mat.GetColor("_TintColor") + ")";
+			}
 			if (v is UnityEngine.Object o) return o == null ? "null" : o.name;
 			if (v is Quaternion q) return q.eulerAngles.ToString();
 			if (v is LayerMask l) return l.value.ToString(Inv);

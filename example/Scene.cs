@@ -342,7 +342,7 @@ namespace Example {
 			stores[0].tutoriel = true;
 			stores[3].storeclosed = true;
 			for (int i = 1; i < 3; i++) {
-				GameObject door = Obj("Porte" + (i + 1), stores[i].transform, 0f, 0f, -5f);
+				GameObject door = Obj("Porte" + (i + 1), world.transform, 10f, 0f, 395f + 100f * i);
 				Add<Rigidbody>(door, r => r.isKinematic = true);
 				Add<HingeJoint>(door);
 				GameObject mines = Obj("MinesPorte" + (i + 1), world.transform, 10f, 0f, 390f + 100f * i);
@@ -458,7 +458,7 @@ namespace Example {
 			Setting(settings, "MasseRoue", 1f, 100f, 20f, 0, " kg", ui.SetMasseRoue);
 			Setting(settings, "SuspForce", 0f, 200f, 60f, 0, "", ui.SetMaxForceSuspension);
 			Setting(settings, "SuspSpring", 0f, 1000f, 300f, 0, "", ui.SetSpringSuspension);
-			Setting(settings, "Power", 0f, 100f, 10f, 0, "", ui.SetPower);
+			Setting(settings, "Power", 0f, 2000f, 500f, 0, "", ui.SetPower);
 			Setting(settings, "Sensibility", 0f, 0.9f, 0.5f, 2, "", accelerometre.sensibility);
 			Switch(settings, "ToggleAvant", false, ui.SetTractionAvant);
 			Switch(settings, "ToggleArriere", true, ui.SetTractionArriere);
@@ -495,6 +495,7 @@ namespace Example {
 			GameObject panel = UI("TradeCenter", canvas, false);
 			Transform p = panel.transform;
 			GameObject rewardPanel = UI("TCReward", p);
+			Add<OnOffS>(rewardPanel);
 			UIRewardS reward = Add<UIRewardS>(rewardPanel, r => {
 				r.txt = Label("RewardText", rewardPanel.transform);
 				r.bulletext = Label("Bulle", rewardPanel.transform);

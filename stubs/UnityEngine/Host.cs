@@ -352,6 +352,10 @@ namespace UnityEngine {
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method) {
 			Coroutine c = new Coroutine { owner = owner, routine = routine, method = method };
 			if (routine == null) return c;
+			if (!owner.gameObject.activeInHierarchy) {
+				Out.WriteLine("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
+				return c;
+			}
 			coroutines.Add(c);
 			Step(c);
 			return c;
@@ -531,8 +535,9 @@ namespace UnityEngine {
 			animator.states.Add(new AnimatorState { name = name, behaviours = behaviours });
 		}
 
+		/// <summary>Switches as the controller's transitions would; a disabled animator stays put.</summary>
 		public static bool SetState(Animator animator, string name) {
-			AnimatorState s = animator.states.FirstOrDefault(x => x.name == name);
+			AnimatorState s = animator.enabled ? animator.states.FirstOrDefault(x => x.name == name) : null;
 			if (s != null) animator.Switch(s, 0f);
 			return s != null;
 		}
