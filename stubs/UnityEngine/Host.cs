@@ -136,8 +136,10 @@ namespace UnityEngine {
 			return go.components.OfType<MonoBehaviour>().ToArray();
 		}
 
-		static void Activate(GameObject go) {
+		// A script's Awake or OnEnable may deactivate its own object: the rest then waits.
+		internal static void Activate(GameObject go) {
 			foreach (MonoBehaviour b in Scripts(go)) {
+				if (!go.activeInHierarchy) return;
 				if (!b.awoken) {
 					b.awoken = true;
 					Send(b, "Awake");
@@ -145,7 +147,7 @@ namespace UnityEngine {
 				if (b.on && !b.live && !b.destroyed) Enable(b);
 			}
 			foreach (Transform child in go.transform) {
-				if (child.gameObject.active) Activate(child.gameObject);
+				if (child.gameObject.active && go.activeInHierarchy) Activate(child.gameObject);
 			}
 		}
 
@@ -160,7 +162,7 @@ namespace UnityEngine {
 			Send(b, "OnDisable");
 		}
 
-		static void Deactivate(GameObject go) {
+		internal static void Deactivate(GameObject go) {
 			foreach (MonoBehaviour b in Scripts(go)) {
 				if (b.live) Disable(b);
 			}
@@ -168,6 +170,12 @@ namespace UnityEngine {
 			foreach (Transform child in go.transform) {
 				if (child.gameObject.active) Deactivate(child.gameObject);
 			}
+		}
+
+		internal static void Reparented(GameObject go, bool was) {
+			if (!go.inScene || building || go.destroyed) return;
+			if (!was && go.activeInHierarchy) Activate(go);
+			if (was && !go.activeInHierarchy) Deactivate(go);
 		}
 
 		internal static void SetActive(GameObject go, bool value) {
@@ -285,16 +293,22 @@ namespace UnityEngine {
 				if (t == typeof(MonoBehaviour)) continue;
 				bool engine = t.Assembly == typeof(Host).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (engine || ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized)) {
+					if (engine ? !f.IsNotSerialized : (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized) {
 						f.SetValue(to, Map(f.GetValue(from), map));
 					}
 				}
 			}
 		}
 
+		internal static StateMachineBehaviour Copy(StateMachineBehaviour s) {
+			StateMachineBehaviour n = (StateMachineBehaviour)Activator.CreateInstance(s.GetType());
+			foreach (FieldInfo f in Serialized(s.GetType())) f.SetValue(n, f.GetValue(s));
+			return n;
+		}
+
 		static object Map(object v, Dictionary<Object, Object> map) {
 			Object o = v as Object;
-			if (o is StateMachineBehaviour s) return s.Copy();
+			if (o is StateMachineBehaviour s) return Copy(s);
 			if (!ReferenceEquals(o, null)) return map.TryGetValue(o, out Object n) ? n : o;
 			if (v is UnityEventBase e) return e.Copy(map);
 			if (v is AnimatorState state) return state.Copy();
@@ -327,8 +341,8 @@ namespace UnityEngine {
 			if (Object.IsNull(o)) return;
 			if (o is GameObject go) {
 				if (go.inScene && go.activeInHierarchy) Deactivate(go);
-				go.transform.SetParent(null, false);
 				Forget(go);
+				go.transform.SetParent(null, false);
 			} else if (o is Component c) {
 				MonoBehaviour b = c as MonoBehaviour;
 				if (b != null && b.live) Disable(b);
@@ -351,11 +365,9 @@ namespace UnityEngine {
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method) {
 			Coroutine c = new Coroutine { owner = owner, routine = routine, method = method };
-			if (routine == null) return c;
-			if (!owner.gameObject.activeInHierarchy) {
-				Out.WriteLine("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
-				return c;
-			}
+			c.done = routine == null || !owner.gameObject.activeInHierarchy;
+			if (routine != null && c.done) Out.WriteLine("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
+			if (c.done) return c;
 			coroutines.Add(c);
 			Step(c);
 			return c;
@@ -429,7 +441,8 @@ namespace UnityEngine {
 			}
 			foreach (Coroutine c in coroutines.ToArray()) {
 				if (c.done || c.frame >= frame) continue;
-				if (c.wait is WaitForSeconds ? Time.now >= c.until - 1e-6 : !(c.wait is WaitForFixedUpdate || c.wait is Coroutine)) Step(c);
+				// A coroutine waited on that had already ended lets its waiter go on at the next frame.
+				if (c.wait is WaitForSeconds ? Time.now >= c.until - 1e-6 : !(c.wait is WaitForFixedUpdate || c.wait is Coroutine w && !w.done)) Step(c);
 			}
 			foreach (Timer t in timers.OrderBy(x => x.at).ToArray()) {
 				if (t.at > Time.now + 1e-6 || !timers.Contains(t)) continue;
@@ -444,6 +457,7 @@ namespace UnityEngine {
 			}
 			if (loadPending) {
 				loadPending = false;
+				Application.level = Application.pending;
 				Load(builder);
 			}
 		}
@@ -490,20 +504,26 @@ namespace UnityEngine {
 		public static void Part(Collider a, Collider b) { End(a, b, false); }
 		public static void Leave(Collider trigger, Collider other) { End(trigger, other, true); }
 
+		static Contact Touching(Collider a, Collider b, bool trigger) {
+			return contacts.FirstOrDefault(x => x.trigger == trigger && (x.a == a && x.b == b || x.a == b && x.b == a));
+		}
+
 		static void Begin(Collider a, Collider b, bool trigger, float speed) {
+			if (Touching(a, b, trigger) != null) return;
 			Contact c = new Contact { a = a, b = b, trigger = trigger, speed = speed };
 			contacts.Add(c);
 			Deliver(c, "Enter");
 		}
 
 		static void End(Collider a, Collider b, bool trigger) {
-			Contact c = contacts.FirstOrDefault(x => x.a == a && x.b == b && x.trigger == trigger);
+			Contact c = Touching(a, b, trigger);
 			if (c == null) return;
 			contacts.Remove(c);
 			Deliver(c, "Exit");
 		}
 
 		static void Deliver(Contact c, string phase) {
+			if (!c.a.enabled || !c.b.enabled) return;
 			if (c.trigger) {
 				Tell(c.a, "OnTrigger" + phase, c.b);
 				Tell(c.b, "OnTrigger" + phase, c.a);
@@ -524,7 +544,8 @@ namespace UnityEngine {
 			foreach (GameObject go in targets) {
 				if (!go.activeInHierarchy) continue;
 				foreach (MonoBehaviour b in Scripts(go)) {
-					if (b.live && !b.destroyed) Send(b, message, arg);
+					// Disabled scripts get contacts too, as in the engine.
+					if (b.awoken && !b.destroyed) Send(b, message, arg);
 				}
 			}
 		}
@@ -537,7 +558,7 @@ namespace UnityEngine {
 
 		/// <summary>Switches as the controller's transitions would; a disabled animator stays put.</summary>
 		public static bool SetState(Animator animator, string name) {
-			AnimatorState s = animator.enabled ? animator.states.FirstOrDefault(x => x.name == name) : null;
+			AnimatorState s = animator.enabled && animator.gameObject.activeInHierarchy ? animator.states.FirstOrDefault(x => x.name == name) : null;
 			if (s != null) animator.Switch(s, 0f);
 			return s != null;
 		}

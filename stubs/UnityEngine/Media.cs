@@ -15,16 +15,18 @@ namespace UnityEngine {
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool playOnAwake = true;
+		[field: System.NonSerialized]
 		public bool isPlaying { get; private set; }
 
+		bool Audible() { return enabled && gameObject.activeInHierarchy; }
 		public void Play() {
-			isPlaying = clip != null;
-			if (clip != null) Host.Out.WriteLine("sound: " + name + " plays " + clip.name + (loop ? " (loop)" : ""));
+			isPlaying = clip != null && Audible();
+			if (isPlaying) Host.Out.WriteLine("sound: " + name + " plays " + clip.name + (loop ? " (loop)" : ""));
 		}
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
 		public void PlayOneShot(AudioClip clip, float volumeScale) {
-			if (clip != null) Host.Out.WriteLine("sound: " + name + " plays " + clip.name + " once");
+			if (clip != null && Audible()) Host.Out.WriteLine("sound: " + name + " plays " + clip.name + " once");
 		}
 	}
 
@@ -32,7 +34,6 @@ namespace UnityEngine {
 		public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 		public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 		public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-		internal StateMachineBehaviour Copy() { return (StateMachineBehaviour)MemberwiseClone(); }
 	}
 
 	public struct AnimatorStateInfo {
@@ -46,7 +47,7 @@ namespace UnityEngine {
 		public int hash { get { return Animator.StringToHash("Base Layer." + name); } }
 		public AnimatorState Copy() {
 			StateMachineBehaviour[] b = new StateMachineBehaviour[behaviours.Length];
-			for (int i = 0; i < b.Length; i++) b[i] = behaviours[i].Copy();
+			for (int i = 0; i < b.Length; i++) b[i] = Host.Copy(behaviours[i]);
 			return new AnimatorState { name = name, behaviours = b };
 		}
 	}
@@ -56,7 +57,9 @@ namespace UnityEngine {
 	/// </summary>
 	public class Animator : Behaviour {
 		internal List<AnimatorState> states = new List<AnimatorState>();
+		[System.NonSerialized]
 		AnimatorState current;
+		[System.NonSerialized]
 		float normalized;
 		Dictionary<string, int> integers = new Dictionary<string, int>();
 

@@ -116,6 +116,7 @@ namespace UnityEngine {
 		public Transform parent { get { return parentT; } set { SetParent(value); } }
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays) {
+			bool was = gameObject.activeInHierarchy;
 			Vector3 pos = position;
 			Quaternion rot = rotation;
 			if (parentT != null) parentT.children.Remove(this);
@@ -125,6 +126,7 @@ namespace UnityEngine {
 				position = pos;
 				rotation = rot;
 			}
+			Host.Reparented(gameObject, was);
 		}
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }

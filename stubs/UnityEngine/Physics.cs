@@ -3,10 +3,12 @@
 namespace UnityEngine {
 
 	public class Rigidbody : Component {
+		[System.NonSerialized]
 		Vector3 spin;
 		float maxSpin = 7f;
 		Vector3? tensor;
 
+		[System.NonSerialized]
 		public Vector3 velocity;
 		public float mass = 1f;
 		public Vector3 centerOfMass;

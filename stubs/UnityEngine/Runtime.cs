@@ -17,7 +17,8 @@ namespace UnityEngine {
 		public static float time { get { return (float)(inFixed ? fixedNow : now); } }
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : frameDelta; } }
 		public static float unscaledTime { get { return (float)unscaledNow; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
+		static float step = 0.02f;
+		public static float fixedDeltaTime { get { return step; } set { step = Math.Max(0.0001f, value); } }
 		public static float timeScale { get { return scale; } set { scale = Math.Max(0f, value); } }
 	}
 
@@ -43,8 +44,12 @@ namespace UnityEngine {
 	}
 
 	public static class Application {
-		public static int loadedLevel { get { return 0; } }
-		public static void LoadLevel(int index) { Host.loadPending = true; }
+		internal static int level, pending;
+		public static int loadedLevel { get { return level; } }
+		public static void LoadLevel(int index) {
+			pending = index;
+			Host.loadPending = true;
+		}
 	}
 
 	public static class Debug {
