@@ -504,6 +504,8 @@ namespace Example {
 				r.timesaved_increment = Counter("RewardTime", rewardPanel.transform, 0.05f);
 				r.reward_increment = Counter("RewardTotal", rewardPanel.transform, 0.02f);
 			});
+			UIComptageS bonus2 = Countdown("ComptageVaccins", rewardPanel.transform, 3, 20, null);
+			Countdown("ComptageZombies", rewardPanel.transform, 5, 10, bonus2).ass = player.GetComponent<AudioSource>();
 			GameObject mission = UI("TCMission", p);
 			UITradeCenterS trade = Add<UITradeCenterS>(tc, t => {
 				t.tradecenter = (RectTransform)p;
@@ -615,6 +617,19 @@ namespace Example {
 
 		static UIIncrementS Counter(string name, Transform parent, float step) {
 			return Add<UIIncrementS>(Label(name, parent).gameObject, i => i.incrementtime = step);
+		}
+
+		static UIComptageS Countdown(string name, Transform parent, int to, int mult, UIComptageS next) {
+			return Add<UIComptageS>(Label(name, parent).gameObject, c => {
+				c.tex = c.GetComponent<Text>();
+				c.to = to;
+				c.multiplicateur = mult;
+				c.multTex = Label(name + "Mult", parent);
+				c.ac = tik;
+				c.volume = 1f;
+				c.wait = 0.1f;
+				c.nextcomptage = next;
+			});
 		}
 
 		static void Item(Transform garage, UIGarageS g, string name, string getter, string buy, string set, bool keep, bool owned) {

@@ -257,6 +257,23 @@ namespace Tests {
 			Assert.Equal(0, p.zombiekilled);
 			Assert.Equal(0, p.vaccins);
 			Assert.Equal(64, PlayerPrefs.GetInt("argent"));
+
+			// The count-down lines: 5 then 3, x10 then x20, one tick every 0.1 s of real time, each tick sending its multiplier.
+			int sent = 0;
+			UIComptageS.S_UIComptageS count = m => sent += m;
+			UIComptageS.S_Comptage += count;
+			try {
+				Assert.Equal("5", g.Text("ComptageZombies"));
+				Assert.Equal("10", g.Text("ComptageZombiesMult"));
+				g.Do("call ComptageZombies Comptage", "frames 40");
+				Assert.Equal("0", g.Text("ComptageZombies"));
+				Assert.Equal(60, sent);
+				g.Do("frames 40");
+				Assert.Equal("0", g.Text("ComptageVaccins"));
+				Assert.Equal(6 * 10 + 4 * 20, sent);
+			} finally {
+				UIComptageS.S_Comptage -= count;
+			}
 		}
 
 		[Fact]
