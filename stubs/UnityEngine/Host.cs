@@ -44,7 +44,6 @@ namespace UnityEngine {
 		}
 
 		public static IEnumerable<GameObject> Scene { get { return scene.ToArray(); } }
-		public static int FrameCount { get { return frame; } }
 
 		/// <summary>Starts afresh, as a new run of the program would: empty scene, clock at zero.</summary>
 		public static void Reset() {

@@ -60,9 +60,7 @@ namespace UnityEngine {
 		}
 		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
 		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-		public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 		public override string ToString() => "(" + Mathf.Fmt(x, "F2") + ", " + Mathf.Fmt(y, "F2") + ")";
@@ -168,7 +166,6 @@ namespace UnityEngine {
 		public static Color yellow => new Color(1f, 0.921568632f, 0.0156862754f, 1f);
 		public static Color white => new Color(1f, 1f, 1f, 1f);
 		public static Color black => new Color(0f, 0f, 0f, 1f);
-		public static Color clear => new Color(0f, 0f, 0f, 0f);
 		public override string ToString() => "RGBA(" + Mathf.Fmt(r, "F3") + ", " + Mathf.Fmt(g, "F3") + ", " + Mathf.Fmt(b, "F3") + ", " + Mathf.Fmt(a, "F3") + ")";
 	}
 
@@ -179,15 +176,11 @@ namespace UnityEngine {
 		public static float Cos(float f) => MathF.Cos(f);
 		public static float Sin(float f) => MathF.Sin(f);
 		public static float Floor(float f) => MathF.Floor(f);
-		public static float Sqrt(float f) => MathF.Sqrt(f);
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 		public static float Clamp01(float value) => value < 0f ? 0f : value > 1f ? 1f : value;
-		public static float Min(float a, float b) => a < b ? a : b;
-		public static float Max(float a, float b) => a > b ? a : b;
 		public static float Sign(float f) => f >= 0f ? 1f : -1f;
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 		public static float InverseLerp(float a, float b, float value) => a != b ? Clamp01((value - a) / (b - a)) : 0f;
-		public static bool Approximately(float a, float b) => MathF.Abs(b - a) < Max(1e-6f * Max(MathF.Abs(a), MathF.Abs(b)), float.Epsilon * 8f);
 		// Unity's runtime (Mono) prints values that round to zero without a minus sign; .NET would print "-0.00".
 		internal static string Fmt(float f, string format) {
 			string s = f.ToString(format, CultureInfo.InvariantCulture);
@@ -206,6 +199,5 @@ namespace UnityEngine {
 				return new Vector3(r * MathF.Cos(p), r * MathF.Sin(p), z);
 			}
 		}
-		public static void InitState(int seed) { rng = new global::System.Random(seed); }
 	}
 }

@@ -38,7 +38,6 @@ namespace UnityEngine {
 		internal bool inScene;
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) {
 			this.name = name;
 			Attach(new Transform());
@@ -59,7 +58,6 @@ namespace UnityEngine {
 		public void SetActive(bool value) { Host.SetActive(this, value); }
 
 		public T AddComponent<T>() where T : Component { return (T)Host.AddComponent(this, typeof(T)); }
-		public Component AddComponent(Type type) { return Host.AddComponent(this, type); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type) {
 			foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
@@ -85,7 +83,6 @@ namespace UnityEngine {
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(false); }
 	}
 
 	public class Transform : Component, IEnumerable {
