@@ -59,7 +59,7 @@ namespace Example {
 			mixer.SetFloat("VolumeExterieur", 0f);
 			friction = Asset<PhysicMaterial>("pneu");
 
-			Host.Prefab(() => {
+			Host.Prefabs(() => {
 				driverPrefab = new GameObject("Conducteur");
 				sparksPrefab = new GameObject("Etincelles");
 				Add<ParticleSystem>(sparksPrefab);
@@ -76,7 +76,6 @@ namespace Example {
 					levels[i].PreviousLevel = levels[(i + 2) % 3];
 					Host.Register("Prefabs/levels/" + levels[i].name, levels[i].gameObject);
 				}
-				return 0;
 			});
 			Host.Register("Prefabs/Vehicles/Car", carPrefab);
 		}

@@ -83,9 +83,9 @@ namespace UnityEngine {
 		}
 
 		/// <summary>Objects made inside make are prefabs: out of the scene, their scripts get no messages.</summary>
-		public static T Prefab<T>(Func<T> make) {
+		public static void Prefabs(Action make) {
 			prefabs = true;
-			try { return make(); } finally { prefabs = false; }
+			try { make(); } finally { prefabs = false; }
 		}
 
 		public static void Register(string path, Object asset) { Resources.assets[path] = asset; }
