@@ -100,6 +100,11 @@ namespace Example {
 			return c;
 		}
 
+		// The object's own components, without its children's.
+		static IEnumerable<Component> Components(GameObject go) {
+			return go.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == go);
+		}
+
 		static string Path(GameObject go) {
 			Transform p = go.transform.parent;
 			return p == null ? go.name : Path(p.gameObject) + "/" + go.name;
@@ -110,7 +115,7 @@ namespace Example {
 			string type = method.Contains('.') ? method.Substring(0, method.IndexOf('.')) : null;
 			method = method.Substring(method.IndexOf('.') + 1);
 			int count = arg == null ? 0 : 1;
-			foreach (Component c in go.GetComponentsInChildren<Component>(true).Where(x => x.gameObject == go)) {
+			foreach (Component c in Components(go)) {
 				if (type != null && c.GetType().Name != type) continue;
 				MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == count);
 				if (m == null) continue;
@@ -131,7 +136,7 @@ namespace Example {
 		void Show(GameObject go) {
 			output.WriteLine(Path(go) + (go.activeSelf ? " active" : " inactive") + (go.activeInHierarchy ? "" : " (hidden)")
 				+ " position=" + go.transform.position + " rotation=" + go.transform.eulerAngles + " scale=" + go.transform.localScale + " layer=" + go.layer);
-			foreach (Component c in go.GetComponentsInChildren<Component>(true).Where(x => x.gameObject == go && !(x is Transform))) {
+			foreach (Component c in Components(go).Where(x => !(x is Transform))) {
 				foreach (MemberInfo m in c.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance)) {
 					if (m.DeclaringType.IsAssignableFrom(typeof(Component))) continue;
 					object v;
@@ -171,7 +176,7 @@ namespace Example {
 
 		void List(GameObject go) {
 			output.WriteLine(Path(go) + (go.activeInHierarchy ? "" : " (inactive)") + ": "
-				+ string.Join(", ", go.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == go && !(c is Transform)).Select(c => c.GetType().Name)));
+				+ string.Join(", ", Components(go).Where(c => !(c is Transform)).Select(c => c.GetType().Name)));
 			foreach (Transform child in go.transform) List(child.gameObject);
 		}
 
