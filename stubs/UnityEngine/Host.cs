@@ -531,8 +531,8 @@ namespace UnityEngine {
 			Vector3 normal = (c.a.transform.position - c.b.transform.position).normalized;
 			if (normal == Vector3.zero) normal = Vector3.up;
 			Vector3 point = (c.a.transform.position + c.b.transform.position) * 0.5f;
-			Tell(c.a, "OnCollision" + phase, new Collision(c.b, normal * -c.speed, new ContactPoint(c.a, c.b, point, normal)));
-			Tell(c.b, "OnCollision" + phase, new Collision(c.a, normal * c.speed, new ContactPoint(c.b, c.a, point, -normal)));
+			Tell(c.a, "OnCollision" + phase, new Collision(c.b, normal * -c.speed, new ContactPoint(c.a, point, normal)));
+			Tell(c.b, "OnCollision" + phase, new Collision(c.a, normal * c.speed, new ContactPoint(c.b, point, -normal)));
 		}
 
 		// A contact goes to the collider's object and to the body it is part of.

@@ -63,12 +63,10 @@ namespace UnityEngine {
 
 	public struct ContactPoint {
 		public Collider thisCollider { get; private set; }
-		public Collider otherCollider { get; private set; }
 		public Vector3 point { get; private set; }
 		public Vector3 normal { get; private set; }
-		internal ContactPoint(Collider self, Collider other, Vector3 point, Vector3 normal) {
+		internal ContactPoint(Collider self, Vector3 point, Vector3 normal) {
 			thisCollider = self;
-			otherCollider = other;
 			this.point = point;
 			this.normal = normal;
 		}
@@ -108,8 +106,6 @@ namespace UnityEngine {
 
 	public struct JointMotor {
 		public float targetVelocity;
-		public float force;
-		public bool freeSpin;
 	}
 
 	public class HingeJoint : Component {
