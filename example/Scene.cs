@@ -397,6 +397,18 @@ namespace Example {
 				d.layercollision = CarMask;
 				d.EventString = "Tuto";
 			});
+			// A pack of zombies that shows while the car is in its zone, gone AutoDestroyT s after an entry.
+			GameObject zone = Obj("ZombiePackZone", world.transform, 0f, 0f, 800f);
+			Trigger(zone);
+			GameObject[] pack = new GameObject[3];
+			for (int i = 0; i < 3; i++) {
+				pack[i] = Obj("PackZombie" + (i + 1), world.transform, -2f + 2f * i, 0f, 810f);
+				pack[i].SetActive(false);
+			}
+			Add<EnableOnTriggerS>(zone, e => {
+				e.ToEnable = pack;
+				e.AutoDestroyT = 20f;
+			});
 
 			// The canvas: HUD, settings, panels, trade centre, garage and tutorial.
 			Transform canvas = UI("Canvas", null).transform;

@@ -498,5 +498,22 @@ namespace Tests {
 			Assert.False(g.Active("TradeCenter"));
 			Assert.True(g.Active("Store1"));
 		}
+
+		[Fact]
+		public void TriggerZone_ShowsItsPackWhileInsideThenDestroysIt() {
+			using Game g = new Game();
+			g.Find("PackZombie1").SetActive(true);
+			g.Do("frames 1");
+			Assert.False(g.Active("PackZombie1"));
+			g.Do("enter ZombiePackZone Car", "frames 1");
+			Assert.True(g.Active("PackZombie1"));
+			g.Do("leave ZombiePackZone Car", "frames 1");
+			Assert.False(g.Active("PackZombie3"));
+			// AutoDestroyT is 20 s: still there just before, gone after.
+			g.Do("frames 990");
+			Assert.NotNull(g.Find("PackZombie2"));
+			g.Do("frames 20");
+			Assert.DoesNotContain(Host.Scene, o => o.name.StartsWith("PackZombie"));
+		}
 	}
 }

@@ -511,6 +511,8 @@ namespace UnityEngine {
 			if (Touching(a, b, trigger) != null) return;
 			Contact c = new Contact { a = a, b = b, trigger = trigger, speed = speed };
 			contacts.Add(c);
+			// The engine finds contacts in a physics step, after every pending Start.
+			RunStarts();
 			Deliver(c, "Enter");
 		}
 
