@@ -270,6 +270,8 @@ namespace Example {
 			AttackS attack = ScriptableObject.CreateInstance<AttackS>();
 			attack.s = "Attack";
 			Host.AddState(animator, "Attack", attack, Sound(attaque, 1f));
+			// A state with no sound of its own.
+			Host.AddState(animator, "Walk");
 			Add<AnimationDecalageTemp>(zombie);
 			return next;
 		}
@@ -293,7 +295,10 @@ namespace Example {
 			GameObject ground = Obj("Ground", world.transform, 0f, -0.5f, 0f);
 			ground.layer = GroundLayer;
 			Add<SphereCollider>(ground);
-			Add<SphereCollider>(Obj("Rocher", world.transform, 5f, 0f, 30f));
+			// A loose rock: a body off the car's layer.
+			GameObject rocher = Obj("Rocher", world.transform, 5f, 0f, 30f);
+			Add<SphereCollider>(rocher);
+			Add<Rigidbody>(rocher);
 
 			// Player
 			PlayerS ps = Add<PlayerS>(player, p => p.vehicule = car);

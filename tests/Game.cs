@@ -22,11 +22,13 @@ namespace Tests {
 			runner.Start();
 		}
 
-		/// <summary>Runs the commands and returns what they printed.</summary>
+		/// <summary>Runs the commands and returns what they printed; a command that prints an error fails the test.</summary>
 		public string Do(params string[] lines) {
 			int start = output.GetStringBuilder().Length;
 			foreach (string line in lines) runner.Execute(line);
-			return output.ToString().Substring(start);
+			string said = output.ToString().Substring(start);
+			Assert.DoesNotContain(said.Split('\n'), l => l.StartsWith("error:"));
+			return said;
 		}
 
 		public GameObject Find(string name) { return Runner.Find(name); }

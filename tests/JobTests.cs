@@ -37,6 +37,10 @@ namespace Tests {
 			g.Do("call Player BFreinAMain true", "frames 2");
 			Assert.Equal(JointDriveMode.Velocity, g.Get<ConfigurableJoint>("RARD").angularXDrive.mode);
 			Assert.Equal(JointDriveMode.None, g.Get<ConfigurableJoint>("RAVD").angularXDrive.mode);
+
+			// Reverse wins over forward when both are held.
+			g.Do("call Player BFreinAMain false", "call Player BArriere true", "frames 100");
+			Assert.Equal(-20f, g.Get<angularvelocityS>("RARG").AngularVelocity, 3);
 		}
 
 		[Fact]
@@ -182,6 +186,8 @@ namespace Tests {
 			string idle = g.Do("frames 1");
 			Assert.Contains("Zombie1 plays zombie_grogne (loop)", idle);
 			Assert.Equal(1, g.Get<Animator>("Zombie1").GetInteger("Type"));
+			g.Do("state Zombie1 Walk");
+			Assert.False(g.Get<AudioSource>("Zombie1").isPlaying);
 
 			string attack = g.Do("state Zombie1 Attack", "frames 60");
 			Assert.Contains("Zombie1 plays zombie_attaque (loop)", attack);
@@ -283,6 +289,7 @@ namespace Tests {
 			Assert.Equal("2000", g.Text("ItemMegaTurboPrice"));
 			Assert.Equal("100", g.Text("ColorPrice"));
 			Assert.True(g.Active("ItemOriginaleBuyed"));
+			Assert.False(g.Active("ItemRoseBuyed"));
 
 			g.Do("call Player Setmoney 2700", "call ItemBleu buy", "call ItemTurbo buy");
 			Assert.Equal(2100, g.Get<PlayerZombieGameS>("Player").dollars);
@@ -298,6 +305,12 @@ namespace Tests {
 			g.Do("call Car WreckS.SetState 0.5", "call ItemRepair buy");
 			Assert.Equal(0f, g.Get<WreckS>("Car").WreckState);
 			Assert.Equal(2090, g.Get<PlayerZombieGameS>("Player").dollars);
+
+			g.Do("call ItemRose buyed true");
+			Assert.True(g.Active("ItemRoseBuyed"));
+			Assert.False(g.Get<CanvasGroup>("ItemRose").interactable);
+			g.Do("call UITimeout restart", "frames 2");
+			Assert.True(g.Active("ItemRoseBuyed"));
 		}
 
 		[Fact]
@@ -493,8 +506,12 @@ namespace Tests {
 
 			g.Do("enter Store1 Car", "frames 1");
 			Assert.Equal(0f, Time.timeScale);
+			AudioMixer mixer = g.Get<UITradeCenterS>("TradeCenterCtl").mastermixer;
 			g.Do("call UITimeout restart", "frames 2");
 			Assert.Equal(1f, Time.timeScale);
+			// The open trade centre muted the mixer; the reloaded scene's DisplayOff sets it back.
+			mixer.GetFloat("VolumeExterieur", out float back);
+			Assert.Equal(0f, back);
 			Assert.False(g.Active("TradeCenter"));
 			Assert.True(g.Active("Store1"));
 		}

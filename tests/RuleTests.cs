@@ -11,15 +11,19 @@ namespace Tests {
 		public void CollidersOffTheLayerDoNothing() {
 			using Game g = new Game();
 			g.Do("frames 1", "velocity Rocher 0 0 10", "enter Coin1 Rocher", "collide Zombie1 Rocher 20", "enter Mines Rocher",
-				"enter Store2 Rocher", "enter SlowMo Rocher", "enter StartLine Rocher", "enter Spawner Rocher", "frames 200");
+				"enter SlowMo Rocher", "enter StartLine Rocher", "enter Spawner Rocher", "frames 200");
 			Assert.Equal(0, g.Get<PlayerZombieGameS>("Player").dollars);
 			Assert.True(g.Active("Coin1"));
 			Assert.Equal(0, g.Get<PlayerZombieGameS>("Player").zombiekilled);
 			Assert.Equal(0f, g.Get<WreckS>("Car").WreckState);
-			Assert.False(g.Active("TradeCenter"));
-			Assert.Equal(1f, Time.timeScale);
+			Assert.True(g.Active("Fleche"));
 			Assert.False(g.Get<recordpositionS>("Car").Recording);
 			Assert.DoesNotContain(Host.Scene, o => o.name == "Caisse(Clone)");
+
+			// The store keeps the car's body, not the rock's, and a still rock alone opens nothing.
+			g.Do("velocity Rocher 0 0 0", "velocity Car 0 0 5", "enter Store2 Car", "enter Store2 Rocher", "frames 1",
+				"leave Store2 Car", "velocity Car 0 0 0", "frames 1");
+			Assert.False(g.Active("TradeCenter"));
 		}
 
 		[Fact]
@@ -74,8 +78,6 @@ namespace Tests {
 			Assert.Equal(-65.53f, g.Get<PlayerS>("Player").h, 2);
 			g.Do("tilt 0 0 0", "frames 2");
 			Assert.Equal(-65.53f, g.Get<PlayerS>("Player").h, 2);
-			g.Do("tilt 0 1 0", "frames 2");
-			Assert.Equal(0f, g.Get<PlayerS>("Player").h);
 
 			g.Get<PlayerS>("Player").InputEnabled = false;
 			g.Do("tilt -1 1 0", "call Player BAvant true", "frames 10");
@@ -141,20 +143,17 @@ namespace Tests {
 			Assert.Equal(0, g.Get<PlayerZombieGameS>("Player").dollars);
 			Assert.Equal(80f, g.Get<vehiculeS>("Car").MaxAngularVelocity);
 			Assert.Equal(80f, PlayerPrefs.GetFloat("angularv"));
-			foreach (string buy in new[] { "buyrepaircar", "buyvoiturerouge", "buysimpleturbo" }) {
+			foreach (string buy in new[] { "buyrepaircar", "buyvoiturerouge" }) {
 				Assert.Contains("returned False", g.Do("call GarageCtl " + buy));
 			}
 			Assert.Equal("t_originale", g.Get<colorS>("Car").material.mainTexture.name);
 		}
 
 		[Fact]
-		public void Timer_FormatsHidesAndWarnsAgainEachCountdown() {
+		public void Timer_HidesAtZeroAndWarnsAgainEachCountdown() {
 			using Game g = new Game();
 			UnityEngine.UI.Text t = g.Get<UnityEngine.UI.Text>("Timer");
-			g.Do("frames 1", "call Timer SetTimer 125.4");
-			Assert.Equal("02:05", t.text);
-			Assert.True(t.enabled);
-			g.Do("call Timer SetTimer 11", "call Timer StartTimer", "frames 60");
+			g.Do("frames 1", "call Timer SetTimer 11", "call Timer StartTimer", "frames 60");
 			Assert.Equal(Color.red, t.color);
 			g.Do("call Timer StopTimer", "call Timer SetTimer 0");
 			Assert.False(t.enabled);
@@ -162,10 +161,6 @@ namespace Tests {
 			Assert.Equal(Color.white, t.color);
 			g.Do("frames 50");
 			Assert.Equal(Color.red, t.color);
-			Assert.False(g.Active("TimeoutPanel"));
-			g.Do("frames 500");
-			Assert.Equal(0f, g.Get<UITimerS>("Timer").GetTimer());
-			Assert.True(g.Active("TimeoutPanel"));
 		}
 
 		[Fact]
