@@ -171,7 +171,8 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void Reparented(GameObject go, bool was) {
+		// After a move or SetActive: the messages for going from was to activeInHierarchy.
+		internal static void HierarchyChanged(GameObject go, bool was) {
 			if (!go.inScene || building || go.destroyed) return;
 			if (!was && go.activeInHierarchy) Activate(go);
 			if (was && !go.activeInHierarchy) Deactivate(go);
@@ -181,9 +182,7 @@ namespace UnityEngine {
 			if (go.active == value) return;
 			bool was = go.activeInHierarchy;
 			go.active = value;
-			if (!go.inScene || building || go.destroyed) return;
-			if (!was && go.activeInHierarchy) Activate(go);
-			if (was && !go.activeInHierarchy) Deactivate(go);
+			HierarchyChanged(go, was);
 		}
 
 		internal static void SetEnabled(Behaviour b, bool value) {

@@ -123,7 +123,7 @@ namespace UnityEngine {
 				position = pos;
 				rotation = rot;
 			}
-			Host.Reparented(gameObject, was);
+			Host.HierarchyChanged(gameObject, was);
 		}
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }

@@ -110,7 +110,6 @@ namespace UnityEngine {
 			Values().Clear();
 			Save();
 		}
-		internal static IEnumerable<KeyValuePair<string, object>> All() { return Values(); }
 	}
 
 	public static class Resources {
