@@ -22,7 +22,7 @@ public class AccelerationS : MonoBehaviour {
 			while(t0+0.05f>Time.time){
 				yield return null;
 			}
-			Acceleration=(rb.velocity-LastVelocity)/0.05f;
+			Acceleration=(rb.velocity-LastVelocity)/(Time.time-t0);
 			LastVelocity=rb.velocity;
 			AccelerationF=Acceleration.magnitude;
 		}

@@ -37,8 +37,7 @@ public class UICheckS
 	}
 	public void Stop ()
 	{
-		StopCoroutine (ICheck ());
-		StopCoroutine (ICheckOnce ());
+		StopAllCoroutines ();
 		rt = GetComponent<RectTransform> ();
 		rt.position = pos0;
 	}

@@ -38,8 +38,7 @@ public class UIClignotteS
 	}
 	public void Stop ()
 	{
-		StopCoroutine (IClignotte ());
-		StopCoroutine (IClignotteOnce (0, 0));
+		StopAllCoroutines ();
 		Image i = GetComponent<Image> ();
 		Color c = i.color;
 		c.a = a0;

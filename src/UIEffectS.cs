@@ -36,25 +36,25 @@ public class UIEffectS
 	}
 	void stopcoroutine ()
 	{
-		StopCoroutine (IGrow ());
-		StopCoroutine (ICheck ());
-		StopCoroutine (ISinGrow ());
+		StopCoroutine ("IGrow");
+		StopCoroutine ("ICheck");
+		StopCoroutine ("ISinGrow");
 	}
 
 	public void UIEffect ()
 	{
 		if (Grow) {
-			StopCoroutine (ISinGrow ());
-			StopCoroutine (IGrow ());
-			StartCoroutine (IGrow ());
+			StopCoroutine ("ISinGrow");
+			StopCoroutine ("IGrow");
+			StartCoroutine ("IGrow");
 		} else if (CheckCheck) {
-			StopCoroutine (ISinGrow ());
-			StopCoroutine (ICheck ());
-			StartCoroutine (ICheck ());
+			StopCoroutine ("ISinGrow");
+			StopCoroutine ("ICheck");
+			StartCoroutine ("ICheck");
 		} else if (SinGrow) {
-			StopCoroutine (IGrow ());
-			StopCoroutine (ICheck ());
-			StartCoroutine (ISinGrow ());
+			StopCoroutine ("IGrow");
+			StopCoroutine ("ICheck");
+			StartCoroutine ("ISinGrow");
 		}
 		
 	

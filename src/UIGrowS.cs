@@ -38,8 +38,7 @@ public class UIGrowS
 	}
 	public void Stop ()
 	{
-		StopCoroutine (IGrow ());
-		StopCoroutine (IGrowFromTo (0, 0));
+		StopAllCoroutines ();
 		GetComponent<RectTransform> ().localScale = scale0;
 	}
 	IEnumerator IGrow ()

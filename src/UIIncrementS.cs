@@ -36,11 +36,11 @@ public class UIIncrementS
 
 	public void UIIncrement ()
 	{
-		StartCoroutine (IIncrement ());
+		StartCoroutine ("IIncrement");
 	}
 	public void Stop ()
 	{
-		StopCoroutine (IIncrement ());
+		StopCoroutine ("IIncrement");
 		// Stop shows the final value, without the suffix.
 		GetComponent<Text> ().text = incrementto.ToString ();
 	}

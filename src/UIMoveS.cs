@@ -36,8 +36,7 @@ public class UIMoveS
 	}
 	public void Stop ()
 	{
-		StopCoroutine (IMove ());
-		StopCoroutine (IMoveFromTo (Vector3.zero, Vector3.zero));
+		StopAllCoroutines ();
 		GetComponent<RectTransform> ().anchoredPosition = pos0;
 	}
 	IEnumerator IMove ()
@@ -57,7 +56,7 @@ public class UIMoveS
 			}
 		} else {
 			yield return StartCoroutine (IMoveFromTo (pos0, pos0 + delta));
-			rt.position = pos0;
+			rt.anchoredPosition = pos0;
 		}
 		yield return null;
 	}

@@ -36,8 +36,7 @@ public class UIRotateS
 	}
 	public void Stop ()
 	{
-		StopCoroutine (IRotate ());
-		StopCoroutine (IRotateFromTo (Quaternion.identity, Quaternion.identity));
+		StopAllCoroutines ();
 		GetComponent<RectTransform> ().localRotation = rot0;
 	}
 	IEnumerator IRotate ()

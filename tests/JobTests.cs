@@ -72,7 +72,8 @@ namespace Tests {
 		public void PhysicsSetup_SetsAndReadsTheBodies() {
 			using Game g = new Game();
 			g.Do("frames 5", "velocity Car 0 0 9", "frames 3");
-			Assert.Equal(180f, g.Get<AccelerationS>("Car").AccelerationF, 2);
+			// 9 m/s gained over the three frames (0.06 s) that the reading waits.
+			Assert.Equal(150f, g.Get<AccelerationS>("Car").AccelerationF, 2);
 			Rigidbody rb = g.Get<Rigidbody>("Car");
 			Assert.Equal(new Vector3(0f, -0.3f, 0f), rb.centerOfMass);
 			Assert.Equal(3f, rb.maxDepenetrationVelocity);
@@ -280,6 +281,10 @@ namespace Tests {
 			} finally {
 				UIComptageS.S_Comptage -= count;
 			}
+
+			// Stop shows the final value at once, and the count it ended writes no more.
+			g.Do("call RewardTotal UIIncrement", "frames 3", "call RewardTotal Stop", "frames 2");
+			Assert.Equal("64", g.Text("RewardTotal"));
 		}
 
 		[Fact]
@@ -465,12 +470,20 @@ namespace Tests {
 			Assert.InRange(g.Find("BoutonEffet").transform.localScale.x, 0.85f, 0.95f);
 			Assert.Equal(5f, g.Find("NotEnoughCoinsText").transform.position.magnitude, 3);
 
-			g.Do("call FlecheClignote Stop", "call BoutonGrow Stop", "call BandeauMove Stop", "call RoueRotate Stop", "call NotEnoughCoinsText Stop");
+			Vector3 effet = g.Find("BoutonEffet").transform.localScale;
+			// Stop and a disabled UIEffectS end the running effect: a frame later nothing has moved again.
+			g.Do("call FlecheClignote Stop", "call BoutonGrow Stop", "call BandeauMove Stop", "call RoueRotate Stop", "call NotEnoughCoinsText Stop",
+				"call BoutonEffet UIEffectS.set_enabled off", "frames 1");
+			Assert.Equal(effet, g.Find("BoutonEffet").transform.localScale);
 			Assert.Equal(1f, g.Get<UnityEngine.UI.Image>("FlecheClignote").color.a);
 			Assert.Equal(Vector3.one, g.Find("BoutonGrow").transform.localScale);
 			Assert.Equal(0f, g.Get<RectTransform>("BandeauMove").anchoredPosition.x);
 			Assert.Equal(0f, g.Find("RoueRotate").transform.eulerAngles.z);
 			Assert.Equal(Vector3.zero, g.Find("NotEnoughCoinsText").transform.position);
+
+			// A move that does not loop ends back at its start, in the canvas's own coordinates.
+			g.Do("move Canvas 400 240 0", "call BandeauMove UIEffect", "frames 260");
+			Assert.Equal(new Vector2(0f, 0f), g.Get<RectTransform>("BandeauMove").anchoredPosition);
 		}
 
 		[Fact]

@@ -163,6 +163,7 @@ namespace UnityEngine {
 		}
 		public void StopCoroutine(string methodName) { Host.StopCoroutines(c => c.owner == this && c.method == methodName); }
 		public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(c => c.owner == this && c.routine == routine); }
+		public void StopAllCoroutines() { Host.StopCoroutines(c => c.owner == this); }
 		public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.Invoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
