@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class AccelerometreS : MonoBehaviour
@@ -63,7 +62,7 @@ public class AccelerometreS : MonoBehaviour
         }
         // acos(1) is 0 and acos(0) is 90, so upright gives 0 degrees and x sets the sign.
         agl = Mathf.Acos(acc2);
-        agl = 180f * agl / (float)Math.PI;
+        agl = 180f * agl / Mathf.PI;
         if (a.x < 0f)
         {
             agl = 0f - agl;

@@ -22,11 +22,11 @@ public class CycleJourNuitS : MonoBehaviour
         AVTemps = Time.time;
         // day counts whole cycles; speed 0.1 gives one cycle every 10 seconds.
         day = (Time.time - starttime) * speed;
-        dvalue = Mathf.Cos(day * 2f * (float)System.Math.PI);
+        dvalue = Mathf.Cos(day * 2f * Mathf.PI);
         // Maps cos onto 0..1: 1 at whole cycles and 0 at half cycles.
         dvalue = 0.5f * (dvalue + 1f);
         // +1 while sin is negative, the half where dvalue climbs back to 1.
-        rising = -Mathf.Sign(Mathf.Sin(day * 2f * (float)System.Math.PI));
+        rising = -Mathf.Sign(Mathf.Sin(day * 2f * Mathf.PI));
         if (S_JourNuit != null)
         {
             S_JourNuit(day, dvalue, rising);
