@@ -20,10 +20,10 @@ public class AttackS : StateMachineBehaviour
     {
         // Fires on the first update because a was reset to 0. It then fires each time
         // normalizedTime crosses n minus timing, e.g. 0.7 and 1.7 for timing 0.3.
-        int num = (int)(stateInfo.normalizedTime + 1f + timing);
-        if (num != a)
+        int cycle = (int)(stateInfo.normalizedTime + 1f + timing);
+        if (cycle != a)
         {
-            a = num;
+            a = cycle;
             if (S_Zombie != null)
             {
                 S_Zombie(s, true, value);

@@ -17,8 +17,7 @@ public class ButtonFlipFlapS : MonoBehaviour
 
     private void Update()
     {
-        bool button = Input.GetButton(input);
-        FlipFlap(button);
+        FlipFlap(Input.GetButton(input));
     }
 
     /// <summary>

@@ -4,11 +4,11 @@ public class ChooseAnimS : StateMachineBehaviour
 {
     public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        ZombieAnimationS component = animator.GetComponent<ZombieAnimationS>();
-        if (component != null)
+        ZombieAnimationS zombie = animator.GetComponent<ZombieAnimationS>();
+        if (zombie != null)
         {
             // Copies the zombie's type into the "Type" parameter on every entry.
-            animator.SetInteger("Type", component.type);
+            animator.SetInteger("Type", zombie.type);
         }
     }
 }

@@ -55,8 +55,8 @@ public class DayLightS : MonoBehaviour
         sun.transform.rotation = Quaternion.Lerp(QNuit, QJour, d);
         // Ramps from 0 to 1 between the two day values and clamps outside them. For example, min
         // 0.2, max 0.6 and d 0.4 give 0.5.
-        float num = Mathf.InverseLerp(MinSunI_DayValue, MaxSunI_DayValue, d);
-        sun.intensity = Mathf.Lerp(0f, 1f, num);
+        float intensity = Mathf.InverseLerp(MinSunI_DayValue, MaxSunI_DayValue, d);
+        sun.intensity = Mathf.Lerp(0f, 1f, intensity);
         if (Day == 0f)
         {
             sun.enabled = false;
@@ -68,14 +68,14 @@ public class DayLightS : MonoBehaviour
         float t2 = Mathf.InverseLerp(MinReflection_DayValue, MaxReflection_DayValue, d);
         RenderSettings.reflectionIntensity = Mathf.Lerp(MinReflection, 1f, t2);
         RenderSettings.defaultReflectionMode = DefaultReflectionMode.Skybox;
-        float num2 = MaxAlpha * d;
+        float alpha = MaxAlpha * d;
         // Both materials need a _TintColor property. Only alpha changes, scaled linearly by d.
         Color color = ParticleMaterial.GetColor("_TintColor");
-        color.a = num2;
+        color.a = alpha;
         ParticleMaterial.SetColor("_TintColor", color);
-        num2 = MaxAlpha2 * d;
+        alpha = MaxAlpha2 * d;
         color = ParticleMaterial2.GetColor("_TintColor");
-        color.a = num2;
+        color.a = alpha;
         ParticleMaterial2.SetColor("_TintColor", color);
     }
 }

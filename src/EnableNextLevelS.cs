@@ -25,9 +25,9 @@ public class EnableNextLevelS : MonoBehaviour
             {
                 // The clone is made once and reused. Linking it back stops it from cloning this
                 // chunk again.
-                GameObject gameObject = Object.Instantiate(NextLevel.gameObject);
-                gameObject.name = NextLevel.name;
-                INextLevel = gameObject.GetComponent<EnableNextLevelS>();
+                GameObject clone = Object.Instantiate(NextLevel.gameObject);
+                clone.name = NextLevel.name;
+                INextLevel = clone.GetComponent<EnableNextLevelS>();
                 INextLevel.IPreviousLevel = this;
             }
             INextLevel.transform.parent = transform.parent;
@@ -42,15 +42,15 @@ public class EnableNextLevelS : MonoBehaviour
         {
             if (IPreviousLevel == null)
             {
-                GameObject gameObject2 = Object.Instantiate(PreviousLevel.gameObject);
-                gameObject2.name = PreviousLevel.name;
-                IPreviousLevel = gameObject2.GetComponent<EnableNextLevelS>();
+                GameObject clone = Object.Instantiate(PreviousLevel.gameObject);
+                clone.name = PreviousLevel.name;
+                IPreviousLevel = clone.GetComponent<EnableNextLevelS>();
                 IPreviousLevel.INextLevel = this;
             }
             IPreviousLevel.transform.parent = transform.parent;
-            Vector3 position2 = transform.position;
-            position2.z -= ZDelta;
-            IPreviousLevel.transform.position = position2;
+            Vector3 position = transform.position;
+            position.z -= ZDelta;
+            IPreviousLevel.transform.position = position;
             IPreviousLevel.Used++;
         }
     }

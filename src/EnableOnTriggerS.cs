@@ -14,12 +14,11 @@ public class EnableOnTriggerS : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        GameObject[] toEnable = ToEnable;
-        foreach (GameObject gameObject in toEnable)
+        foreach (GameObject target in ToEnable)
         {
-            if (gameObject != null)
+            if (target != null)
             {
-                gameObject.SetActive(false);
+                target.SetActive(false);
             }
         }
     }
