@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests {
 
-	/// <summary>One short test a job of JOBS.md, through the example's scene and commands.</summary>
+	/// <summary>One short test for each part of the game, through the example's scene and commands.</summary>
 	public class JobTests {
 
 		[Fact]

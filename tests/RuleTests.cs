@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests {
 
-	/// <summary>The rules, branches and error paths the jobs rest on, related cases together.</summary>
+	/// <summary>The rules, branches and error paths those parts rest on, related cases together.</summary>
 	public class RuleTests {
 
 		[Fact]
